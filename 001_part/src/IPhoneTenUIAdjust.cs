@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [DisallowMultipleComponent]
-public class IPhoneTenUIAdjust : MonoBehaviour
+public partial class IPhoneTenUIAdjust : MonoBehaviour
 {
     private RectTransform _rectTransform;
     [SerializeField]

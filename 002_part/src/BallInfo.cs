@@ -106,7 +106,7 @@ public class BallInfo : MonoBehaviour {
         if (collider.CompareTag("PowerUp")) {
             PowerUpData.PowerUpType powerUpType = collider.GetComponent<PowerUp>().PowerUpType;
             switch (powerUpType) {
-                case PowerUpData.PowerUpType.Dead:
+                case PowerUpData.PowerUpType.DeadBall:
                     SetBallState(BallState.Dead);
                     break;
                 case PowerUpData.PowerUpType.BouncyBall:

@@ -230,8 +230,7 @@ public class GameController : MonoBehaviour
                 shareText + storeText);
             intentObject.Call<AndroidJavaObject>(
                 "putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
-            // The type says JPEG although the file is written as PNG.
-            intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+            intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
             AndroidJavaClass unity =
                 new AndroidJavaClass("com.unity3d.player.UnityPlayer");

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Has no members, so adding it changes nothing.
+/// This part has no members of its own; the other part holds them.
 /// </summary>
-[DisallowMultipleComponent]
-public class IPhoneTenUIAdjust : MonoBehaviour
+public partial class IPhoneTenUIAdjust : MonoBehaviour
 {
 }

@@ -47,7 +47,7 @@ public class PlayerMove : MonoBehaviour
     private void Update()
     {
         //Reset player color
-        if (_powerUpState == WorldController.PlayerPowerUpState.None)
+        if (_powerUpState == WorldController.PlayerPowerUpState.Normal)
             _playerSprite.color = Color.white;
         else if (_powerUpState == WorldController.PlayerPowerUpState.SpeedBoost)
             _playerSprite.color = Color.yellow;
@@ -75,7 +75,7 @@ public class PlayerMove : MonoBehaviour
         //Moving left and right
         float speed = _playerMoveSpeed;
         // For example, a base speed of 5 gives 7.5 with SpeedBoost and 2.5 with SpeedSlow.
-        if (_powerUpState == WorldController.PlayerPowerUpState.None)
+        if (_powerUpState == WorldController.PlayerPowerUpState.Normal)
             speed = _playerMoveSpeed;
         else if (_powerUpState == WorldController.PlayerPowerUpState.SpeedBoost)
             speed = _playerMoveSpeed * 1.5f;

@@ -19,9 +19,9 @@ public class PowerUp : MonoBehaviour
     }
 
     /// <summary>
-    /// Freeze is left out of this list, so spawned pickups never roll it.
+    /// Every type a spawned pickup can roll.
     /// </summary>
-    private PowerUpData.PowerUpType[] _powerUpList = { PowerUpData.PowerUpType.DeadBall, PowerUpData.PowerUpType.BouncyBall, PowerUpData.PowerUpType.SpeedUp, PowerUpData.PowerUpType.SlowDown, PowerUpData.PowerUpType.Coin };
+    private PowerUpData.PowerUpType[] _powerUpList = { PowerUpData.PowerUpType.DeadBall, PowerUpData.PowerUpType.BouncyBall, PowerUpData.PowerUpType.SpeedUp, PowerUpData.PowerUpType.SlowDown, PowerUpData.PowerUpType.Freeze, PowerUpData.PowerUpType.Coin };
 
     private void Start()
     {

@@ -400,7 +400,7 @@ public class UIController : MonoBehaviour
         }
         else if (_activeUI == UIType.Options)
         {
-            _uiRateGame.Display(true);
+            _uiCrossPromotion.Display(true);
         }
         else if (_activeUI == UIType.Credits)
         {

@@ -106,12 +106,10 @@ public class UICredits : MonoBehaviour
 
     /// <summary>
     /// Links open only on Android, iOS or the Windows editor; other platforms just log. The click
-    /// sound plays here as well as in the calling button handler.
+    /// sound is played by the calling button handler.
     /// </summary>
     private void DisplayWebpage(string url)
     {
-        AudioController.Instance.PlayButtonClickSoundEffect();
-        
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.IPhonePlayer)
         {
             Application.OpenURL(url);

@@ -1,0 +1,71 @@
+using UnityEngine;
+
+/// <summary>
+/// Game screen. Displaying it starts a new match and hiding it ends the match. Its first child is
+/// the parent for the countdown and the goal banners.
+/// </summary>
+[DisallowMultipleComponent]
+public class UIGame : MonoBehaviour
+{
+    // UI components
+    private UIController _uiController;
+    private UIAnimator _uiAnimator;
+    private UIGameContinue _uiGameContinue;
+    private UITutorial _uiTutorial;
+
+    #region UNITY_FUNCTIONS
+
+    private void Awake()
+    {
+        _uiController = FindObjectOfType<UIController>();
+        _uiAnimator = GetComponent<UIAnimator>();
+        _uiGameContinue = FindObjectOfType<UIGameContinue>();
+        _uiTutorial = FindObjectOfType<UITutorial>();
+    }
+
+    private void Start()
+    {
+    }
+
+    #endregion // UNITY_FUNCTIONS
+
+    public void Display(bool displayUIBackground)
+    {
+        if (displayUIBackground)
+        {
+            _uiAnimator.DisplayBackgroundAnimation();
+        }
+        _uiAnimator.DisplayAnimation();
+        // Pushed before the tutorial, which opens only while Game is the active UI.
+        _uiController.PushUI(UIController.UIType.Game);
+
+        GameController.Instance.IncrementGamePlayCounter();
+        SaveGameController.Instance.SaveGameData.GamePlayUIRateGameCounter++;
+        // One continue a match.
+        _uiGameContinue.GameContinueReset();
+        WorldController.Instance.NewGame();
+
+        if (SaveGameController.Instance.SaveGameData.TutorialOn)
+        {
+            _uiTutorial.DisplayTutorial();
+        }
+        UnityAnalyticsController.Instance.TriggerEvent("UIGame");
+    }
+
+    public void Hide(bool hideUIBackground)
+    {
+        if (hideUIBackground)
+        {
+            _uiAnimator.HideBackgroundAnimation();
+        }
+        else
+        {
+            // When the background stays, it goes back to the previous UI instead of animating out.
+            _uiController.SetUIBackgroundToPreviousUI();
+        }
+        _uiAnimator.HideAnimation();
+        _uiController.PopUI();
+        // Ends the match: the players and the ball are put away and the clock stops.
+        WorldController.Instance.SetGameActive(false);
+    }
+}

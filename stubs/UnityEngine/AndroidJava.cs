@@ -1,0 +1,85 @@
+// Stand-in for UnityEngine's Java bridge (AndroidJavaObject, AndroidJavaClass): no Java runs; every
+// method call is printed as "android: <class>.<method>(<args>)".
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject
+    {
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            ClassName = className;
+        }
+
+        public string ClassName { get; private set; }
+
+        public void Call(string methodName, params object[] args)
+        {
+            Print(methodName, args);
+        }
+
+        public T Call<T>(string methodName, params object[] args)
+        {
+            Print(methodName, args);
+            return Result<T>(methodName);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+            Print(methodName, args);
+        }
+
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            Print(methodName, args);
+            return Result<T>(methodName);
+        }
+
+        // A string field reads as its own name; an object field is an object named after the field.
+        public T GetStatic<T>(string fieldName)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+            {
+                return (T)(object)new AndroidJavaObject(fieldName);
+            }
+            return Result<T>(fieldName);
+        }
+
+        public override string ToString()
+        {
+            return ClassName;
+        }
+
+        private void Print(string methodName, object[] args)
+        {
+            string[] parts = new string[args == null ? 0 : args.Length];
+            for (int i = 0; i < parts.Length; i++)
+            {
+                parts[i] = args[i] == null ? "null" : args[i].ToString();
+            }
+            HostLog.Write("android: " + ClassName + "." + methodName + "(" + string.Join(", ", parts) + ")");
+        }
+
+        // Object results are new objects of this class so calls can be chained.
+        private T Result<T>(string memberName)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject))
+            {
+                return (T)(object)new AndroidJavaObject(ClassName);
+            }
+            if (typeof(T) == typeof(string))
+            {
+                return (T)(object)memberName;
+            }
+            return default(T);
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className)
+            : base(className)
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in for UnityEngine's Random: a seeded pseudo-random source shared by the whole game.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        private static System.Random _source = new System.Random(0);
+
+        public static void InitState(int seed)
+        {
+            _source = new System.Random(seed);
+        }
+
+        public static float value { get { return (float)_source.NextDouble(); } }
+
+        public static float Range(float min, float max)
+        {
+            return min + (max - min) * (float)_source.NextDouble();
+        }
+
+        // max is never returned.
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : _source.Next(min, max);
+        }
+
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                double angle = _source.NextDouble() * 2.0 * System.Math.PI;
+                double radius = System.Math.Sqrt(_source.NextDouble());
+                return new Vector2((float)(radius * System.Math.Cos(angle)), (float)(radius * System.Math.Sin(angle)));
+            }
+        }
+    }
+}
