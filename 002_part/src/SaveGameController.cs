@@ -93,10 +93,7 @@ public class SaveGameController : MonoBehaviour
         saveGameFile.Checksum = ComputeChecksum(saveGameFile.Data);
 
         Directory.CreateDirectory(Path.GetDirectoryName(_saveGamePath));
-        // Written beside the save first, so a write cut short never leaves a half file behind.
-        string temporaryPath = _saveGamePath + ".tmp";
-        File.WriteAllText(temporaryPath, JsonUtility.ToJson(saveGameFile, true));
-        File.Move(temporaryPath, _saveGamePath, true);
+        File.WriteAllText(_saveGamePath, JsonUtility.ToJson(saveGameFile, true));
     }
 
     /// <summary>

@@ -59,7 +59,8 @@ public class UIAnimator : MonoBehaviour
     public void DisplayBackgroundAnimation()
     {
         Transform backgroundTransform = GetUIBackgroundGO().transform;
-        backgroundTransform.SetParent(transform);
+        // Keeps its place relative to the screen, so it slides in with it.
+        backgroundTransform.SetParent(transform, false);
         backgroundTransform.SetAsFirstSibling();
         FadeBackground(_backgroundAlpha);
     }

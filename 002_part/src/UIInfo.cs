@@ -52,14 +52,10 @@ public class UIInfo : MonoBehaviour
         _uiController.PopUI();
     }
 
-    /// <summary>
-    /// The UI is locked as well, so the message stays and the game goes no further.
-    /// </summary>
     public void Hacked()
     {
         _messageText.text = "The save data has been tampered with.\nThe game cannot continue.";
         _uiController.UIInfo();
-        _uiController.UISetLock(true);
     }
 
     public void FailedCoinPurchase()
