@@ -12,6 +12,7 @@ public class UIGame : MonoBehaviour
     private UIAnimator _uiAnimator;
     private UIGameContinue _uiGameContinue;
     private UITutorial _uiTutorial;
+    private UIViewScore _uiViewScore;
 
     #region UNITY_FUNCTIONS
 
@@ -21,6 +22,7 @@ public class UIGame : MonoBehaviour
         _uiAnimator = GetComponent<UIAnimator>();
         _uiGameContinue = FindObjectOfType<UIGameContinue>();
         _uiTutorial = FindObjectOfType<UITutorial>();
+        _uiViewScore = FindObjectOfType<UIViewScore>();
     }
 
     private void Start()
@@ -44,6 +46,8 @@ public class UIGame : MonoBehaviour
         // One continue a match.
         _uiGameContinue.GameContinueReset();
         WorldController.Instance.NewGame();
+        // The new match's scores are on screen from its start.
+        _uiViewScore.UpdateScoreText();
 
         if (SaveGameController.Instance.SaveGameData.TutorialOn)
         {

@@ -10,9 +10,7 @@ namespace DG.Tweening
     public enum Ease
     {
         Linear,
-        InSine,
         OutSine,
-        InOutSine,
         OutCubic
     }
 
@@ -119,12 +117,8 @@ namespace DG.Tweening
             }
             switch (ease)
             {
-                case Ease.InSine:
-                    return 1f - System.MathF.Cos(t * System.MathF.PI / 2f);
                 case Ease.OutSine:
                     return System.MathF.Sin(t * System.MathF.PI / 2f);
-                case Ease.InOutSine:
-                    return (1f - System.MathF.Cos(t * System.MathF.PI)) / 2f;
                 case Ease.OutCubic:
                     float u = 1f - t;
                     return 1f - u * u * u;
