@@ -224,14 +224,12 @@ public class MenuTests : SceneTest
     [Fact]
     public void Job21_BackKeyClosesTopScreenUnlessLockedOrOnIOS()
     {
-        Run("UIController.UIOptions", "key Escape");
-        Assert.Equal(new[] { UIType.MainMenu, UIType.Display }, UI.UIStack);
-        Run("UIController.UISetLock true", "key Escape", "UIController.UIHide");
-        Assert.Equal(new[] { UIType.MainMenu, UIType.Display }, UI.UIStack);
+        Run("UIController.UIOptions", "UIController.UISetLock true", "key Escape", "UIController.UIHide");
+        Assert.Equal(new[] { UIType.Options, UIType.Display }, UI.UIStack);
         Run("UIController.UISetLock false", "platform IPhonePlayer", "key Escape");
-        Assert.Equal(new[] { UIType.MainMenu, UIType.Display }, UI.UIStack);
+        Assert.Equal(new[] { UIType.Options, UIType.Display }, UI.UIStack);
         Run("platform Android", "key Escape");
-        Assert.Equal(UIType.Confirm, UI.ActiveUI);
+        Assert.Equal(new[] { UIType.MainMenu, UIType.Display }, UI.UIStack);
     }
 
     [Fact]

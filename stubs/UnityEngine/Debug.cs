@@ -8,11 +8,6 @@ namespace UnityEngine
             HostLog.Write("log: " + message);
         }
 
-        public static void LogWarning(object message)
-        {
-            HostLog.Write("warning: " + message);
-        }
-
         public static void LogError(object message)
         {
             HostLog.Write("error: " + message);

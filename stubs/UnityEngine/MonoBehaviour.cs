@@ -18,10 +18,5 @@ namespace UnityEngine
                 routine.Done = true;
             }
         }
-
-        public void StopAllCoroutines()
-        {
-            SceneRunner.StopCoroutines(c => c.Owner == this);
-        }
     }
 }

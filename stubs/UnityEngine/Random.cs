@@ -22,15 +22,5 @@ namespace UnityEngine
         {
             return max <= min ? min : _source.Next(min, max);
         }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double angle = _source.NextDouble() * 2.0 * System.Math.PI;
-                double radius = System.Math.Sqrt(_source.NextDouble());
-                return new Vector2((float)(radius * System.Math.Cos(angle)), (float)(radius * System.Math.Sin(angle)));
-            }
-        }
     }
 }

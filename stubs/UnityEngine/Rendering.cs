@@ -110,13 +110,6 @@ namespace UnityEngine
         public int height { get; private set; }
         public TextureFormat format { get; private set; }
 
-        public Color GetPixel(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, width - 1);
-            y = Mathf.Clamp(y, 0, height - 1);
-            return _pixels[y * width + x];
-        }
-
         // Copies the source rectangle of RenderTexture.active to (destX, destY); with no active
         // render texture the pixels read black.
         public void ReadPixels(Rect source, int destX, int destY)
