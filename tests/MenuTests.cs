@@ -110,6 +110,8 @@ public class MenuTests : SceneTest
             : new[] { store, "https://www.facebook.com/pg/Example-Studio-000000000000000/about/", rate };
         Assert.Equal(urls.Select(url => "url: " + url), HostLog.Lines.Where(l => l.StartsWith("url: ")));
         Assert.Equal(store == null ? 1 : 0, Count("log: Display webpage not implemented for this platform..."));
+        // One click each: the launch's menu, the credits button and the three links.
+        Assert.Equal(5, Count("sound: ButtonClick"));
     }
 
     [Fact]
