@@ -248,10 +248,15 @@ public class MatchTests : SceneTest
         Run("key Escape");
         Assert.Equal(UIController.UIType.Pause, UI.ActiveUI);
         Assert.Equal(0f, Time.timeScale);
-        Run("UIController.UIMainMenu");
+        Run("PowerUpContainer.SpawnPowerUp", "UIController.UIMainMenu", Frame);
         Assert.Equal(UIController.UIType.MainMenu, UI.ActiveUI);
         Assert.False(Save.GameOn);
         Assert.False(Named("Player").activeSelf);
+        Assert.Equal(0, PowerUps);
+        Assert.Equal(0, Named("Banners").transform.childCount);
+        Run("UIController.UIGame", Frame);
+        Assert.Equal("Countdown(Clone)", Named("Banners").transform.GetChild(0).name);
+        Assert.Equal(1, Named("Banners").transform.childCount);
     }
 
     [Fact]

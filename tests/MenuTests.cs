@@ -210,7 +210,7 @@ public class MenuTests : SceneTest
         RelaunchWithCoins(120);
         Run("key Escape", "key Escape");
         Assert.Equal((UIType.Confirm, "Are you sure you want to quit?"), (UI.ActiveUI, Text("ConfirmMessage")));
-        Run("UIConfirm.No");
+        Run("UIController.UIHide");
         Assert.Equal(new[] { UIType.MainMenu, UIType.Display }, UI.UIStack);
 
         Run("UIController.UIOptions", "set VibrateToggle false", "UIOptions.ConfirmResetGame", "UIConfirm.Yes", "wait 0.1");

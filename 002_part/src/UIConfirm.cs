@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Yes/No dialog. QuitApplication and ResetGame set the question and open the dialog; Yes carries
-/// out what was asked and No only closes it.
+/// out what was asked, and the No button closes it through UIController.UIHide.
 /// </summary>
 [DisallowMultipleComponent]
 public class UIConfirm : MonoBehaviour
@@ -94,14 +94,6 @@ public class UIConfirm : MonoBehaviour
             // Brings the options, coin and score views in line with the new save.
             FindObjectOfType<UIOptions>().UpdateGameUI();
         }
-        _uiController.UIHide();
-    }
-
-    /// <summary>
-    /// UIHide plays the click sound.
-    /// </summary>
-    public void No()
-    {
         _uiController.UIHide();
     }
 }

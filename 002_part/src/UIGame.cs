@@ -13,6 +13,8 @@ public class UIGame : MonoBehaviour
     private UIGameContinue _uiGameContinue;
     private UITutorial _uiTutorial;
     private UIViewScore _uiViewScore;
+    // Taken before the shared background can be put in front of it as the first child.
+    private Transform _bannerTransform;
 
     #region UNITY_FUNCTIONS
 
@@ -23,6 +25,7 @@ public class UIGame : MonoBehaviour
         _uiGameContinue = FindObjectOfType<UIGameContinue>();
         _uiTutorial = FindObjectOfType<UITutorial>();
         _uiViewScore = FindObjectOfType<UIViewScore>();
+        _bannerTransform = transform.GetChild(0);
     }
 
     private void Start()
@@ -69,7 +72,14 @@ public class UIGame : MonoBehaviour
         }
         _uiAnimator.HideAnimation();
         _uiController.PopUI();
-        // Ends the match: the players and the ball are put away and the clock stops.
+        // Ends the match as WorldController.GameOver does: the power-ups go, with the countdown
+        // and banners under the first child, the players and the ball are put away and the clock
+        // stops.
+        FindObjectOfType<PowerUpContainer>().RemovePowerUps();
+        for (int i = _bannerTransform.childCount - 1; i >= 0; i--)
+        {
+            Destroy(_bannerTransform.GetChild(i).gameObject);
+        }
         WorldController.Instance.SetGameActive(false);
     }
 }
