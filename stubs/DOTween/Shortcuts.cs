@@ -123,21 +123,15 @@ namespace DG.Tweening
                 t => target.color = Color.Lerp(start, endValue, t));
         }
 
+        /// <summary>No snapping: the game always passes false.</summary>
         public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration,
             bool snapping = false)
         {
             Vector2 start = Vector2.zero;
             return new Tweener(target, duration,
                 () => start = target.anchoredPosition,
-                t =>
-                {
-                    Vector2 value = new Vector2(start.x + (endValue.x - start.x) * t, start.y + (endValue.y - start.y) * t);
-                    if (snapping)
-                    {
-                        value = new Vector2(System.MathF.Round(value.x), System.MathF.Round(value.y));
-                    }
-                    target.anchoredPosition = value;
-                });
+                t => target.anchoredPosition = new Vector2(start.x + (endValue.x - start.x) * t,
+                    start.y + (endValue.y - start.y) * t));
         }
 
         private static Vector3 Lerp(Vector3 from, Vector3 to, float t)

@@ -6,10 +6,7 @@ namespace Sirenix.OdinInspector
 {
     public enum ButtonSizes
     {
-        Small,
-        Medium,
-        Large,
-        Gigantic
+        Small
     }
 
     [AttributeUsage(AttributeTargets.All)]
@@ -20,28 +17,13 @@ namespace Sirenix.OdinInspector
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class ButtonAttribute : Attribute
     {
-        public ButtonAttribute()
-        {
-        }
-
         public ButtonAttribute(string name)
         {
-            Name = name;
-        }
-
-        public ButtonAttribute(ButtonSizes size)
-        {
-            Size = size;
         }
 
         public ButtonAttribute(string name, ButtonSizes size)
         {
-            Name = name;
-            Size = size;
         }
-
-        public string Name { get; private set; }
-        public ButtonSizes Size { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.All)]
@@ -59,28 +41,15 @@ namespace Sirenix.OdinInspector
     {
         public TitleGroupAttribute(string title)
         {
-            Title = title;
         }
-
-        public string Title { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.All)]
     public sealed class ShowIfAttribute : Attribute
     {
-        public ShowIfAttribute(string condition)
-        {
-            Condition = condition;
-        }
-
         public ShowIfAttribute(string condition, object optionalValue)
         {
-            Condition = condition;
-            Value = optionalValue;
         }
-
-        public string Condition { get; private set; }
-        public object Value { get; private set; }
     }
 
     public class SerializedScriptableObject : UnityEngine.ScriptableObject

@@ -24,11 +24,6 @@ namespace UnityEngine
             return Result<T>(methodName);
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Print(methodName, args);
-        }
-
         public T CallStatic<T>(string methodName, params object[] args)
         {
             Print(methodName, args);

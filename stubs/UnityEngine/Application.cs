@@ -10,18 +10,12 @@ namespace UnityEngine
         Android,
         IPhonePlayer,
         WindowsEditor,
-        WindowsPlayer,
-        OSXEditor,
-        OSXPlayer,
-        LinuxEditor,
-        LinuxPlayer,
-        WebGLPlayer
+        LinuxPlayer
     }
 
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 

@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine's inspector and component attributes: markers only, nothing reads them
-// except the scene builder (SerializeField).
+// Stand-in for UnityEngine's inspector and component attributes: markers only; JsonUtility reads
+// SerializeField (private fields it saves and loads), nothing reads the others. The host reads
+// Odin's Button (Sirenix/OdinInspector.cs) to let commands call the non-public methods it marks.
 using System;
 
 namespace UnityEngine
@@ -33,17 +34,6 @@ namespace UnityEngine
         public readonly string header;
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
-        {
-            this.tooltip = tooltip;
-        }
-
-        public readonly string tooltip;
-    }
-
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class DisallowMultipleComponent : Attribute
     {
@@ -54,15 +44,7 @@ namespace UnityEngine
     {
         public RequireComponent(Type requiredComponent)
         {
-            Types = new Type[] { requiredComponent };
         }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            Types = new Type[] { requiredComponent, requiredComponent2 };
-        }
-
-        public Type[] Types { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -18,12 +18,6 @@ namespace UnityEngine
             set => GameObjectField.name = value;
         }
 
-        public string tag
-        {
-            get => GameObjectField.tag;
-            set => GameObjectField.tag = value;
-        }
-
         public bool CompareTag(string tag)
         {
             return GameObjectField.CompareTag(tag);

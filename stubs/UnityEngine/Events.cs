@@ -13,23 +13,6 @@ namespace UnityEngine.Events
             _listeners.Add(call);
         }
 
-        public void RemoveListener(Action call)
-        {
-            _listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
-        }
-
-        public void Invoke()
-        {
-            foreach (Action call in _listeners.ToArray())
-            {
-                call();
-            }
-        }
     }
 
     public class UnityEvent<T0>
@@ -39,16 +22,6 @@ namespace UnityEngine.Events
         public void AddListener(Action<T0> call)
         {
             _listeners.Add(call);
-        }
-
-        public void RemoveListener(Action<T0> call)
-        {
-            _listeners.Remove(call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            _listeners.Clear();
         }
 
         public void Invoke(T0 arg0)

@@ -7,19 +7,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None,
-        Backspace,
-        Tab,
-        Return,
-        Escape,
-        Space,
-        UpArrow,
-        DownArrow,
-        RightArrow,
-        LeftArrow,
-        A,
-        D,
-        S,
-        W
+        Escape
     }
 
     public static class Input

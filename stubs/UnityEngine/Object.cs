@@ -18,11 +18,6 @@ namespace UnityEngine
             set => _name = value;
         }
 
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
-        }
-
         public static bool operator ==(Object a, Object b)
         {
             if (IsNull(a) || IsNull(b))
@@ -48,11 +43,6 @@ namespace UnityEngine
         }
 
         #region Instantiate
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return Clone(original, null, null, null);
-        }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {

@@ -32,23 +32,16 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public Collision2D(GameObject other, Collider2D otherCollider)
+        public Collision2D(GameObject other)
         {
             gameObject = other;
-            collider = otherCollider;
         }
 
         public GameObject gameObject { get; private set; }
-        public Collider2D collider { get; private set; }
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public class PhysicsMaterial2D : Object
     {
-        public PhysicsMaterial2D()
-        {
-        }
-
         public PhysicsMaterial2D(string name)
         {
             this.name = name;

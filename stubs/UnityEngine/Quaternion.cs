@@ -67,10 +67,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
             }
-            set
-            {
-                this = Euler(value);
-            }
         }
 
         private static float Wrap(double radians)
@@ -92,21 +88,6 @@ namespace UnityEngine
                 a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
                 a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
                 a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-        }
-
-        public static Vector3 operator *(Quaternion q, Vector3 v)
-        {
-            // v' = v + 2w(u x v) + 2u x (u x v), with u the vector part.
-            float cx = q.y * v.z - q.z * v.y;
-            float cy = q.z * v.x - q.x * v.z;
-            float cz = q.x * v.y - q.y * v.x;
-            float ccx = q.y * cz - q.z * cy;
-            float ccy = q.z * cx - q.x * cz;
-            float ccz = q.x * cy - q.y * cx;
-            return new Vector3(
-                v.x + 2f * (q.w * cx + ccx),
-                v.y + 2f * (q.w * cy + ccy),
-                v.z + 2f * (q.w * cz + ccz));
         }
 
         public override string ToString()

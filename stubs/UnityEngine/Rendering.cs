@@ -69,7 +69,6 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
             Pixels = new Color[width * height];
         }
 
@@ -77,7 +76,6 @@ namespace UnityEngine
 
         public int width { get; private set; }
         public int height { get; private set; }
-        public int depth { get; private set; }
 
         // Row by row from the bottom row up.
         internal Color[] Pixels { get; private set; }
@@ -90,8 +88,7 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        RGB24,
-        RGBA32
+        RGB24
     }
 
     public class Texture2D : Object
@@ -102,13 +99,11 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            format = textureFormat;
             _pixels = new Color[width * height];
         }
 
         public int width { get; private set; }
         public int height { get; private set; }
-        public TextureFormat format { get; private set; }
 
         // Copies the source rectangle of RenderTexture.active to (destX, destY); with no active
         // render texture the pixels read black.
@@ -145,12 +140,10 @@ namespace UnityEngine
             }
         }
 
-        // 8-bit truecolour PNG, RGB for RGB24 and RGBA for RGBA32, top row first.
+        // 8-bit truecolour RGB PNG, top row first.
         public byte[] EncodeToPNG()
         {
-            bool alpha = format == TextureFormat.RGBA32;
-            int channels = alpha ? 4 : 3;
-            int stride = 1 + width * channels;
+            int stride = 1 + width * 3;
             byte[] raw = new byte[stride * height];
             for (int row = 0; row < height; row++)
             {
@@ -163,10 +156,6 @@ namespace UnityEngine
                     raw[o++] = ToByte(c.r);
                     raw[o++] = ToByte(c.g);
                     raw[o++] = ToByte(c.b);
-                    if (alpha)
-                    {
-                        raw[o++] = ToByte(c.a);
-                    }
                 }
             }
 
@@ -184,7 +173,7 @@ namespace UnityEngine
             WriteBigEndian(header, 0, (uint)width);
             WriteBigEndian(header, 4, (uint)height);
             header[8] = 8; // bit depth
-            header[9] = (byte)(alpha ? 6 : 2); // colour type
+            header[9] = 2; // colour type: RGB
             header[10] = 0; // compression
             header[11] = 0; // filter method
             header[12] = 0; // no interlace

@@ -7,7 +7,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
 
@@ -16,7 +15,6 @@ namespace UnityEngine
             unscaledDeltaTime = frameTime;
             deltaTime = frameTime * timeScale;
             time += deltaTime;
-            unscaledTime += frameTime;
             frameCount++;
         }
 
@@ -26,7 +24,6 @@ namespace UnityEngine
             deltaTime = 0f;
             unscaledDeltaTime = 0f;
             time = 0f;
-            unscaledTime = 0f;
             fixedDeltaTime = 0.02f;
             frameCount = 0;
         }

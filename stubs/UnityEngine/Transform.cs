@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Transform and RectTransform: the hierarchy, positions, rotations and
 // scales. A world position is the parent's position plus the local one (parents' rotation and
-// scale are not applied); a RectTransform's anchoredPosition is its local x and y.
+// scale are not applied to it); a world rotation (rotation, eulerAngles) is the parent's rotation
+// times the local one; a RectTransform's anchoredPosition is its local x and y.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -49,11 +50,7 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(value);
         }
 
-        public Transform parent
-        {
-            get => _parent;
-            set => SetParent(value);
-        }
+        public Transform parent => _parent;
 
         public int childCount => _children.Count;
 
