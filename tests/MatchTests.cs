@@ -100,7 +100,7 @@ public class MatchTests : SceneTest
         Assert.Equal(5f, Velocity("PlayerTop").y, 3);
         Run("press Submit", "wait 0.1");
         Assert.True(Logged("sound: Kick"));
-        Assert.InRange(Named("PlayerTopShoe").transform.eulerAngles.z, 285f, 300f);
+        Assert.InRange(Named("PlayerTopShoe").transform.eulerAngles.z, 306f, 310f);
         Run("wait 0.1");
         Assert.Equal(0f, Named("PlayerTopShoe").transform.eulerAngles.z, 0);
     }

@@ -10,6 +10,7 @@ namespace DG.Tweening
     public enum Ease
     {
         Linear,
+        OutQuad,
         OutSine,
         OutCubic
     }
@@ -117,6 +118,8 @@ namespace DG.Tweening
             }
             switch (ease)
             {
+                case Ease.OutQuad:
+                    return 1f - (1f - t) * (1f - t);
                 case Ease.OutSine:
                     return System.MathF.Sin(t * System.MathF.PI / 2f);
                 case Ease.OutCubic:
@@ -143,6 +146,7 @@ namespace DG.Tweening
             _duration = duration;
             _capture = capture;
             _apply = apply;
+            ease = Ease.OutQuad; // DOTween's default ease; a Sequence's own ease stays Linear
         }
 
         internal override float Duration
