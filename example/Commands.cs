@@ -269,6 +269,41 @@ namespace Host
             }
             foreach (GameObject gameObject in SceneRunner.SceneObjects)
             {
+                Image image = gameObject == null || !gameObject.activeInHierarchy ? null : gameObject.GetComponent<Image>();
+                if (image == null || gameObject.GetComponent<Button>() != null || !OnScreen(gameObject.transform.position))
+                {
+                    continue;
+                }
+                RectTransform rect = (RectTransform)gameObject.transform;
+                string line = $"image {gameObject.name} at {Format(rect.anchoredPosition)} scale {Format(rect.localScale)}"
+                    + string.Format(CultureInfo.InvariantCulture, " rotation {0:0.0} colour {1}", rect.localRotation.eulerAngles.z, image.color);
+                if (image.sprite != null)
+                {
+                    line += " showing " + image.sprite.name;
+                }
+                if (image.fillAmount < 1f)
+                {
+                    line += string.Format(CultureInfo.InvariantCulture, " fill {0:0.00}", image.fillAmount);
+                }
+                HostLog.Write(line);
+            }
+            if (ui != null)
+            {
+                GameObject background = ui.UIBackgroundGO;
+                HostLog.Write(string.Format(CultureInfo.InvariantCulture, "background {0} under {1} alpha {2:0.00}",
+                    background.name, background.transform.parent.name, background.GetComponent<Image>().color.a));
+            }
+            if (Camera.main != null)
+            {
+                HostLog.Write("camera at " + Format(Camera.main.transform.position));
+            }
+            foreach (AudioSource source in Object.FindObjectsOfType<AudioSource>())
+            {
+                HostLog.Write(string.Format(CultureInfo.InvariantCulture, "audio {0}: {1} {2} volume {3:0.00}", source.name,
+                    source.clip != null ? source.clip.name : "no clip", source.isPlaying ? "playing" : "stopped", source.volume));
+            }
+            foreach (GameObject gameObject in SceneRunner.SceneObjects)
+            {
                 if (gameObject == null || !gameObject.activeInHierarchy || UnderCanvas(gameObject.transform))
                 {
                     continue;

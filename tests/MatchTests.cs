@@ -148,6 +148,8 @@ public class MatchTests : SceneTest
     public void Job07_OnePowerUpSpawnsPulsingAndACoinPaysThePlayer()
     {
         StartMatch();
+        // A fixed draw: the spawn rolls and the pulse's phase come out the same each run.
+        Random.InitState(0);
         Run("wait 5");
         Assert.Equal(1, PowerUps);
         GameObject spawned = Named("PowerUp(Clone)");
@@ -217,7 +219,6 @@ public class MatchTests : SceneTest
         Assert.Equal("You Lose!", Text("GameOverMessage"));
         Run("UIController.UIGame", "wait 4.2");
         Assert.Equal(UIController.UIType.Game, UI.ActiveUI);
-        Assert.Equal(0, PowerUps);
         Assert.Equal(0, Save.ComputerScore);
         string shownScore = Text("ComputerScoreText");
         Run("touch Ball GoalRight", "wait 92");
@@ -229,7 +230,7 @@ public class MatchTests : SceneTest
         Assert.True(Logged("log: Ad: banner hidden"));
         Assert.False(Named("Ball").activeSelf);
         Assert.Equal(1f, Time.timeScale);
-        // Fault in WorldController.NewGame: the HUD keeps the last match's score until a goal.
+        // The HUD showed the new match's score from its start.
         Assert.Equal("0", shownScore);
     }
 

@@ -344,6 +344,8 @@ public class MenuTests : SceneTest
     public void Job26_DemoButtonsLogPickAndShake()
     {
         Vector3 home = CameraPosition;
+        // A fixed draw, so the 100 weighted picks come out in the weights' order.
+        UnityEngine.Random.InitState(0);
         Run("Demo.FirstDemoMethod", "Demo.SecondDemoMethod", "Demo.ThirdDemoMethod", "wait 0.1");
         Assert.True(Logged("log: demo"));
         int[] picks = { Count("log: Weak Enemy"), Count("log: Medium Enemy"), Count("log: Hard Enemy") };

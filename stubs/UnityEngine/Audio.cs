@@ -20,22 +20,23 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = true;
-            HostLog.Write("music: " + NameOf(clip));
-        }
-
-        public void Stop()
-        {
-            isPlaying = false;
+            HostLog.Write("music: " + NameOf(clip) + VolumeNote());
         }
 
         public void PlayOneShot(AudioClip oneShot)
         {
-            HostLog.Write("sound: " + NameOf(oneShot));
+            HostLog.Write("sound: " + NameOf(oneShot) + VolumeNote());
         }
 
         private static string NameOf(AudioClip audioClip)
         {
             return audioClip != null ? audioClip.name : "none";
+        }
+
+        // Full volume adds nothing to the line.
+        private string VolumeNote()
+        {
+            return volume < 1f ? " (volume " + volume.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + ")" : "";
         }
     }
 }
