@@ -245,8 +245,10 @@ namespace Host
 
         #region Show
         /// <summary>
-        /// Prints the open screen and the UI stack (bottom first), every text that is on screen, and
-        /// every sprite of the world (outside the canvas) with its position, velocity and colour.
+        /// Prints the open screen and the UI stack (bottom first), every text that is on screen, every
+        /// UI image on screen that is not a button's own, the shared background, the camera, the audio
+        /// sources, and every sprite of the world (outside the canvas) with its position, velocity and
+        /// colour.
         /// </summary>
         public static void Show()
         {
