@@ -361,6 +361,15 @@ public class MatchTests : SceneTest
         Assert.Equal("Final Score:\nPlayer: 1 - CPU: 0", Text("GameOverScore"));
     }
 
+    [Fact]
+    public void ContinueOfferTimesOutThroughALongFrame()
+    {
+        StartMatch();
+        Run("UIController.UIGameContinue", "wait 4.9");
+        SceneRunner.Step(0.2f);
+        Assert.Equal(UIController.UIType.GameOver, UI.ActiveUI);
+    }
+
     /// <summary>
     /// Every way out of the offer but a watched video ends in game over, with the offer off the stack.
     /// </summary>

@@ -254,7 +254,10 @@ public class MenuTests : SceneTest
         byte[] png = File.ReadAllBytes(path);
         Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png.Take(8));
         Assert.Equal((1920, 1080), (BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20))));
-        Assert.True(Logged("android: android.net.Uri.parse(file://" + path + ")"));
+        // The screenshot goes as a content URI from the app's FileProvider, readable by the receiver.
+        Assert.True(Logged("android: new java.io.File(" + path + ")"));
+        Assert.True(Logged("android: androidx.core.content.FileProvider.getUriForFile(currentActivity, com.example.football.fileprovider, java.io.File)"));
+        Assert.Contains(HostLog.Lines, l => l.StartsWith("android: android.content.Intent.addFlags("));
         Assert.True(Logged("android: android.content.Intent.putExtra(EXTRA_TEXT, Check this out!\nTry the game on play store at:\n" + AndroidURL + ")"));
         Assert.True(Logged("android: android.content.Intent.setType(image/png)"));
         Assert.True(Logged("android: currentActivity.startActivity(android.content.Intent)"));

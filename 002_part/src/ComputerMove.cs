@@ -78,11 +78,13 @@ public class ComputerMove : MonoBehaviour {
             return;
         }
 
-        // Each paddle acts only while the ball is on its own floor.
+        // Each paddle acts only while the ball is on its own floor, and stops where the ball left it.
         if (_topFloor && _ballInfo.PositionBall == BallInfo.BallPosition.Bottom) {
+            _rigidbody2D.velocity = new Vector2(0.0f, _rigidbody2D.velocity.y);
             return;
         }
         else if (!_topFloor && _ballInfo.PositionBall == BallInfo.BallPosition.Top) {
+            _rigidbody2D.velocity = new Vector2(0.0f, _rigidbody2D.velocity.y);
             return;
         }
 
@@ -135,7 +137,7 @@ public class ComputerMove : MonoBehaviour {
             // Jump only when the ball is within 0.5 horizontally, above the floor's height
             // threshold, and the paddle has landed since its last jump; then 60 % chance.
             if (Mathf.Abs(CheckBallPosition().x - transform.position.x) < 0.5f) {
-                if (CheckBallPosition().y > -2.90f && _touchedField) {
+                if (CheckBallPosition().y > 2.90f && _touchedField) {
                     if (RandomExtension.WeightedBool(0.60f)) {
                         _rigidbody2D.AddForce(Vector2.up * _jumpPower);
                         _touchedField = false;

@@ -145,9 +145,8 @@ public class GameController : MonoBehaviour
 
         _shakingCamera = true;
         Camera camera = Camera.main;
-        // The flag clears only on completion, so a killed tween leaves the flag set and blocks all
-        // later shakes.
-        camera.DOShakePosition(duration, strength, vibrato, randomness).OnComplete(DoneShaking);
+        // The flag clears when the tween is killed, which follows its completion too.
+        camera.DOShakePosition(duration, strength, vibrato, randomness).OnKill(DoneShaking);
     }
 
     private void DoneShaking()
@@ -190,8 +189,10 @@ public class GameController : MonoBehaviour
 
         camera.targetTexture = null;
         RenderTexture.active = null;
+        Destroy(render_texture);
 
         byte[] bytes = screen_shot_texture.EncodeToPNG();
+        Destroy(screen_shot_texture);
         string path = System.IO.Path.Combine(Application.persistentDataPath, "Screenshot.png");
 
         System.IO.File.WriteAllBytes(path, bytes);
@@ -218,24 +219,29 @@ public class GameController : MonoBehaviour
             intentObject.Call<AndroidJavaObject>(
                 "setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 
-            AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-            AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>(
-                "parse", "file://" + screenshotPath);
+            AndroidJavaClass unity =
+                new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>(
+                "currentActivity");
+
+            // A content URI from the FileProvider declared in Plugins/Android, readable by the
+            // receiving app; newer Android refuses file URIs.
+            AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", screenshotPath);
+            AndroidJavaClass fileProviderClass = new AndroidJavaClass("androidx.core.content.FileProvider");
+            AndroidJavaObject uriObject = fileProviderClass.CallStatic<AndroidJavaObject>(
+                "getUriForFile", currentActivity, Application.identifier + ".fileprovider", fileObject);
 
             intentObject.Call<AndroidJavaObject>(
                 "putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"),
                 uriObject);
+            intentObject.Call<AndroidJavaObject>(
+                "addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
             intentObject.Call<AndroidJavaObject>(
                 "putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"),
                 shareText + storeText);
             intentObject.Call<AndroidJavaObject>(
                 "putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
             intentObject.Call<AndroidJavaObject>("setType", "image/png");
-
-            AndroidJavaClass unity =
-                new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>(
-                "currentActivity");
             currentActivity.Call("startActivity", intentObject);
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)

@@ -66,11 +66,13 @@ public class PlayerMove : MonoBehaviour
         if (_powerUpState == WorldController.PlayerPowerUpState.Freeze)
             return;
 
-        //Player can't move out of their field
-        if (_topFloor && _ball.PositionBall == BallInfo.BallPosition.Bottom)
+        //Player can't move out of their field, and stops where the ball left it
+        if ((_topFloor && _ball.PositionBall == BallInfo.BallPosition.Bottom)
+            || (!_topFloor && _ball.PositionBall == BallInfo.BallPosition.Top))
+        {
+            _rigidbody2D.velocity = new Vector2(0, _rigidbody2D.velocity.y);
             return;
-        else if (!_topFloor && _ball.PositionBall == BallInfo.BallPosition.Top)
-            return;
+        }
 
         //Moving left and right
         float speed = _playerMoveSpeed;

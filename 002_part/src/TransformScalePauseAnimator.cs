@@ -40,9 +40,9 @@ public class TransformScalePauseAnimator : MonoBehaviour
         Sequence newSequence = DOTween.Sequence();
         // SetUpdate(true) runs on unscaled time, so the pulse keeps going while the game is paused
         // with timeScale at zero.
-        newSequence.Append(this.transform.DOScale(_animationScale, _duration)).SetEase(_ease).SetUpdate(true);
+        newSequence.Append(this.transform.DOScale(new Vector3(_animationScale.x, _animationScale.y, _sourceScale.z), _duration)).SetEase(_ease).SetUpdate(true);
         newSequence.Append(this.transform.DOScale(_sourceScale, _duration)).SetEase(_ease).SetUpdate(true);
-        // -1 loops forever; nothing here kills the sequence.
-        newSequence.SetLoops(-1);
+        // -1 loops forever; the link kills the sequence when the object is destroyed.
+        newSequence.SetLoops(-1).SetLink(gameObject);
     }
 }

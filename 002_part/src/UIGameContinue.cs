@@ -40,8 +40,8 @@ public class UIGameContinue: MonoBehaviour
         if (_timerEnabled == false)
             return;
         // Unscaled time keeps the countdown running even when Time.timeScale is zero, which
-        // matters because Display pauses the game.
-        _timer -= Time.unscaledDeltaTime;
+        // matters because Display pauses the game. A long frame stops at zero, which still hides.
+        _timer = Mathf.Max(_timer - Time.unscaledDeltaTime, 0.0f);
         if (_timer >= 0.0f)
         {
             if (_countUp)

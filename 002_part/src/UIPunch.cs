@@ -18,7 +18,7 @@ public class UIPunch: MonoBehaviour
         punchSequence.Append(transform.DOPunchScale(new Vector3(_punchStrength, _punchStrength, _punchStrength), 0.5f, 10, 1f));
         punchSequence.Append(transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f));
         punchSequence.Append(transform.DOScale(new Vector3(1f, 1f, 1f), 1f));
-        punchSequence.SetLoops(-1);
+        punchSequence.SetLoops(-1).SetLink(gameObject);
         // Independent updates keep the pulse running when Time.timeScale is zero.
         punchSequence.SetUpdate(true);
     }

@@ -16,7 +16,8 @@ namespace DG.Tweening
     }
 
     /// <summary>
-    /// Base of every tween: delay, loops, ease, update mode and the completion callback.
+    /// Base of every tween: delay, loops, ease, update mode, the completion and kill callbacks and
+    /// the linked object.
     /// Loops are "restart" loops: every loop plays again from the recorded start values.
     /// </summary>
     public abstract class Tween
@@ -26,6 +27,8 @@ namespace DG.Tweening
         internal Ease ease = Ease.Linear;
         internal bool independentUpdate;
         internal TweenCallback onComplete;
+        internal TweenCallback onKill;
+        internal GameObject link;
         internal bool active = true;      // false once killed, completed or appended to a sequence
 
         private float _delayElapsed;
@@ -294,9 +297,11 @@ namespace DG.Tweening
                 {
                     continue;
                 }
-                if (!tween.TargetsAlive())
+                // A destroyed target or linked object kills the tween, as DOTween's safe mode and link do.
+                if (!tween.TargetsAlive() || (!ReferenceEquals(tween.link, null) && tween.link == null))
                 {
                     tween.active = false;
+                    tween.onKill?.Invoke();
                     continue;
                 }
                 if (tween.Advance(tween.independentUpdate ? unscaled : scaled))
@@ -306,6 +311,8 @@ namespace DG.Tweening
                     {
                         tween.onComplete();
                     }
+                    // A completed tween is killed, so its kill callback follows.
+                    tween.onKill?.Invoke();
                 }
             }
             Running.RemoveAll(t => !t.active);
@@ -344,6 +351,19 @@ namespace DG.Tweening
         public static T OnComplete<T>(this T tween, TweenCallback action) where T : Tween
         {
             tween.onComplete = action;
+            return tween;
+        }
+
+        public static T OnKill<T>(this T tween, TweenCallback action) where T : Tween
+        {
+            tween.onKill = action;
+            return tween;
+        }
+
+        /// <summary>The tween is killed when gameObject is destroyed.</summary>
+        public static T SetLink<T>(this T tween, GameObject gameObject) where T : Tween
+        {
+            tween.link = gameObject;
             return tween;
         }
     }

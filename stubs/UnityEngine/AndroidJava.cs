@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's Java bridge (AndroidJavaObject, AndroidJavaClass): no Java runs; every
-// method call is printed as "android: <class>.<method>(<args>)".
+// new object and method call is printed as "android: new <class>(<args>)" and
+// "android: <class>.<method>(<args>)".
 using System;
 
 namespace UnityEngine
@@ -7,6 +8,13 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         public AndroidJavaObject(string className, params object[] args)
+        {
+            ClassName = className;
+            HostLog.Write("android: new " + className + "(" + Join(args) + ")");
+        }
+
+        // A class is not constructed, so nothing is printed.
+        protected AndroidJavaObject(string className)
         {
             ClassName = className;
         }
@@ -47,12 +55,17 @@ namespace UnityEngine
 
         private void Print(string methodName, object[] args)
         {
+            HostLog.Write("android: " + ClassName + "." + methodName + "(" + Join(args) + ")");
+        }
+
+        private static string Join(object[] args)
+        {
             string[] parts = new string[args == null ? 0 : args.Length];
             for (int i = 0; i < parts.Length; i++)
             {
                 parts[i] = args[i] == null ? "null" : args[i].ToString();
             }
-            HostLog.Write("android: " + ClassName + "." + methodName + "(" + string.Join(", ", parts) + ")");
+            return string.Join(", ", parts);
         }
 
         // Object results are new objects of this class so calls can be chained.

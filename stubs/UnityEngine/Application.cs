@@ -22,6 +22,7 @@ namespace UnityEngine
     public static class Application
     {
         private const string DefaultProductName = "FootballGame";
+        private const string DefaultIdentifier = "com.example.football";
         private static string _persistentDataPath;
 
         static Application()
@@ -32,6 +33,7 @@ namespace UnityEngine
         public static RuntimePlatform platform { get; set; }
         public static NetworkReachability internetReachability { get; set; }
         public static string productName { get; set; }
+        public static string identifier { get; set; }
         public static int targetFrameRate { get; set; }
         public static bool QuitRequested { get; set; }
 
@@ -68,6 +70,7 @@ namespace UnityEngine
             platform = RuntimePlatform.Android;
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             productName = DefaultProductName;
+            identifier = DefaultIdentifier;
             targetFrameRate = -1;
             QuitRequested = false;
             _persistentDataPath = null;

@@ -15,6 +15,8 @@ namespace UnityEngine
             return value < min ? min : value > max ? max : value;
         }
 
+        public static float Max(float a, float b) { return a > b ? a : b; }
+
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
