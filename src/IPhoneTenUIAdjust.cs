@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [DisallowMultipleComponent]
-public partial class IPhoneTenUIAdjust : MonoBehaviour
+public class IPhoneTenUIAdjust : MonoBehaviour
 {
     private RectTransform _rectTransform;
     [SerializeField]
