@@ -18,7 +18,7 @@ public class ComputerMove : MonoBehaviour {
     /// <summary>
     /// Written by BallInfo when the ball picks up a power-up.
     /// </summary>
-    public WorldController.PlayerPowerUpState PowerUpState {     get => _powerUpState;     set => _powerUpState = value; }
+    public WorldController.PlayerPowerUpState PowerUpState { get => _powerUpState; set => _powerUpState = value; }
     #endregion
     #region Component Initialization
     private BallInfo _ballInfo = default;

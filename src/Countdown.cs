@@ -14,7 +14,7 @@ public class Countdown : MonoBehaviour {
     #region Components
     private UIController _uiController = default;
     #endregion
-    #region Code
+    #region Other Variables
     private float _timer = 4.0f;
     private Sequence _timerSequence = default;
     private string _playerText = default;
@@ -25,7 +25,7 @@ public class Countdown : MonoBehaviour {
         _text = GetComponent<TextMeshProUGUI>();
         // Zero-duration tween with SetUpdate(true) hides the text at once even while time is
         // paused.
-        transform.DOScale(new Vector3(0.0f, 0.0f, 0.0f), 0.0f).SetUpdate(true);
+        transform.DOScale(Vector3.zero, 0.0f).SetUpdate(true);
         SaveGameController.Instance.SaveGameData.Countdown = true;
         SaveGameController.Instance.SaveGameData.GameOn = false;
         _uiController = FindObjectOfType<UIController>();
@@ -34,8 +34,8 @@ public class Countdown : MonoBehaviour {
     private void Start() {
 
         _timerSequence = DOTween.Sequence();
-        _timerSequence.Append(transform.DOScale(new Vector3(1.0f, 1.0f, 1.0f), 0.5f));
-        _timerSequence.Append(transform.DOScale(new Vector3(1.0f, 1.0f, 1.0f), 0.5f));
+        _timerSequence.Append(transform.DOScale(Vector3.one, 0.5f));
+        _timerSequence.Append(transform.DOScale(Vector3.one, 0.5f));
         _timerSequence.SetLoops(-1);
 
         // Game time is paused during the countdown, so the timer uses unscaled time.

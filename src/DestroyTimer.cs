@@ -16,12 +16,12 @@ public class DestroyTimer : MonoBehaviour {
     #endregion
     #region Unity Methods
     private void Awake() {
-        transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
+        transform.localScale = Vector3.zero;
         _text = GetComponent<TextMeshProUGUI>();
     }
 
     private void Start() {
-        transform.DOScale(new Vector3(1.0f, 1.0f, 1.0f), 1.0f);
+        transform.DOScale(Vector3.one, 1.0f);
     }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class GoalInfo : MonoBehaviour
     {
         _uiViewScore = FindObjectOfType<UIViewScore>();
         // Goal effects are created under the first child of the game UI.
-        _uiGameTransform = FindObjectOfType<UIGame>().transform.GetChild(0).transform;
+        _uiGameTransform = FindObjectOfType<UIGame>().transform.GetChild(0);
     }
 
     private void OnTriggerEnter2D(Collider2D collider)

@@ -6,7 +6,7 @@ using UnityEngine;
 [DisallowMultipleComponent]
 public class PlayerMove : MonoBehaviour
 {
-    #region UNITY_FUNCTIONS
+    #region FIELDS
 
     [SerializeField]
     private SpriteRenderer _playerSprite;
@@ -32,7 +32,7 @@ public class PlayerMove : MonoBehaviour
     private bool _touchedField;
     private BallInfo _ball;
 
-    #endregion // UNITY_FUNCTIONS
+    #endregion // FIELDS
 
     #region UNITY_FUNCTIONS
 
@@ -40,7 +40,7 @@ public class PlayerMove : MonoBehaviour
     {
         _rigidbody2D = GetComponent<Rigidbody2D>();
         // The shoe must be the second child; changing the child order breaks the kick.
-        _shoeTransform = transform.GetChild(1).transform;
+        _shoeTransform = transform.GetChild(1);
         _ball = FindObjectOfType<BallInfo>();
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 [DisallowMultipleComponent]
 public class PowerUpContainer : MonoBehaviour
 {
-    #region UNITY_FUNCTIONS
+    #region PUBLIC_FUNCTIONS
     /// <summary>
     /// At most one power-up at a time; nothing is spawned while one is still a child.
     /// </summary>
@@ -27,5 +27,5 @@ public class PowerUpContainer : MonoBehaviour
         }
     }
 
-    #endregion // UNITY_FUNCTIONS
+    #endregion // PUBLIC_FUNCTIONS
 }

@@ -93,6 +93,6 @@ public class TransformScaleAnimator : MonoBehaviour
     {
         // Only x and y are animated; z keeps its original value.
         transform.DOScale(new Vector3(_animationScale.x, _animationScale.y, _sourceScale.z), _duration).SetEase(_ease);
-        transform.DOScale(new Vector3(_sourceScale.x, _sourceScale.y, _sourceScale.z), _duration).SetEase(_ease).SetDelay(_duration);
+        transform.DOScale(_sourceScale, _duration).SetEase(_ease).SetDelay(_duration);
     }
 }

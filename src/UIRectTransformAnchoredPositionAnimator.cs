@@ -117,12 +117,12 @@ public class UIRectTransformAnchoredPositionAnimator : MonoBehaviour
             {
                 // The offset is added to the source position: with source (10, 0) and offset (0,
                 // 20) the target is (10, 20).
-                Vector2 _animationPositionRelative = _sourcePosition;
-                _animationPositionRelative.x += _animationPosition.x;
-                _animationPositionRelative.y += _animationPosition.y;
+                Vector2 animationPositionRelative = _sourcePosition;
+                animationPositionRelative.x += _animationPosition.x;
+                animationPositionRelative.y += _animationPosition.y;
 
                 // The false argument disables snapping to whole pixels.
-                _rectTransform.DOAnchorPos(_animationPositionRelative, _duration, false).SetEase(_ease);
+                _rectTransform.DOAnchorPos(animationPositionRelative, _duration, false).SetEase(_ease);
                 _rectTransform.DOAnchorPos(_sourcePosition, _duration, false).SetEase(_ease).SetDelay(_duration);
             }
             else if (_positionType == PositionType.ToAnimationPosition)
@@ -140,10 +140,10 @@ public class UIRectTransformAnchoredPositionAnimator : MonoBehaviour
         {
             if (_positionType == PositionType.FromCurrentPosition)
             {
-                Vector2 _animationPositionRelative = _sourcePosition;
-                _animationPositionRelative.x += _animationPosition.x;
-                _animationPositionRelative.y += _animationPosition.y;
-                _rectTransform.DOAnchorPos(_animationPositionRelative, _duration, false).SetEase(_ease);
+                Vector2 animationPositionRelative = _sourcePosition;
+                animationPositionRelative.x += _animationPosition.x;
+                animationPositionRelative.y += _animationPosition.y;
+                _rectTransform.DOAnchorPos(animationPositionRelative, _duration, false).SetEase(_ease);
                 _rectTransform.DOAnchorPos(_sourcePosition, _duration, false).SetEase(_ease).SetDelay(_duration);
             }
             else if (_positionType == PositionType.ToAnimationPosition)

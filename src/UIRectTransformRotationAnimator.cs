@@ -100,9 +100,9 @@ public class UIRectTransformRotationAnimator : MonoBehaviour
         {
             // DORotate takes the shortest path by default, so targets over 180 degrees from the
             // source may turn the other way.
-            _rectTransform.DORotate(new Vector3(_animationRotation.x, _animationRotation.y, _animationRotation.z), _duration).SetEase(_ease);
+            _rectTransform.DORotate(_animationRotation, _duration).SetEase(_ease);
             // Delayed by one duration so the return starts after the first leg finishes.
-            _rectTransform.DORotate(new Vector3(_sourceRotation.x, _sourceRotation.y, _sourceRotation.z), _duration).SetEase(_ease).SetDelay(_duration);
+            _rectTransform.DORotate(_sourceRotation, _duration).SetEase(_ease).SetDelay(_duration);
             //Wait for the animation to finish before returning true for the loop.
             yield return new WaitForSeconds(_duration * 2.0f + _nextAnimationDelay);
         }
@@ -110,8 +110,8 @@ public class UIRectTransformRotationAnimator : MonoBehaviour
         //Act like an infinite "do-while", with a little action before the while for prep (colors, etc.)
         while (_repeat)
         {
-            _rectTransform.DORotate(new Vector3(_animationRotation.x, _animationRotation.y, _animationRotation.z), _duration).SetEase(_ease);
-            _rectTransform.DORotate(new Vector3(_sourceRotation.x, _sourceRotation.y, _sourceRotation.z), _duration).SetEase(_ease).SetDelay(_duration);
+            _rectTransform.DORotate(_animationRotation, _duration).SetEase(_ease);
+            _rectTransform.DORotate(_sourceRotation, _duration).SetEase(_ease).SetDelay(_duration);
             //Wait for the animation to finish before returning true for the loop.
             yield return new WaitForSeconds(_duration * 2.0f + _nextAnimationDelay);
         }

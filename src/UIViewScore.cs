@@ -17,8 +17,8 @@ public class UIViewScore : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        _playerScoreText.text = $"{SaveGameController.Instance.SaveGameData.PlayerScore.ToString()}";
-        _computerScoreText.text = $"{SaveGameController.Instance.SaveGameData.ComputerScore.ToString()}";
+        _playerScoreText.text = SaveGameController.Instance.SaveGameData.PlayerScore.ToString();
+        _computerScoreText.text = SaveGameController.Instance.SaveGameData.ComputerScore.ToString();
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public class UIViewScore : MonoBehaviour
     /// </summary>
     public void UpdateScoreText()
     {
-        _playerScoreText.text = $"{SaveGameController.Instance.SaveGameData.PlayerScore.ToString()}";
-        _computerScoreText.text = $"{SaveGameController.Instance.SaveGameData.ComputerScore.ToString()}";
+        _playerScoreText.text = SaveGameController.Instance.SaveGameData.PlayerScore.ToString();
+        _computerScoreText.text = SaveGameController.Instance.SaveGameData.ComputerScore.ToString();
     }
 }

@@ -14,6 +14,6 @@ public class UIViewTimer : MonoBehaviour
     public void UpdateTimerText()
     {
         // The cast drops the fraction, so 9.8 seconds shows as 9.
-        _text.SetText($"{((int)SaveGameController.Instance.SaveGameData.GameTimer).ToString()}");
+        _text.SetText(((int)SaveGameController.Instance.SaveGameData.GameTimer).ToString());
     }
 }

@@ -30,7 +30,7 @@ public class UnityAnalyticsController : MonoBehaviour
     }
 
     // Start is called before the first frame update
-    private void Start() {   }
+    private void Start() { }
 
     /// <summary>
     /// Trigger a predefined event.

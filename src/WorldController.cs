@@ -60,7 +60,7 @@ public class WorldController : MonoBehaviour
         _uiViewTimer = FindObjectOfType<UIViewTimer>();
         // Countdown and banner prefabs are parented to the first child of the UIGame object, so
         // that child must exist.
-        _uiGameTransform = FindObjectOfType<UIGame>().transform.GetChild(0).transform;
+        _uiGameTransform = FindObjectOfType<UIGame>().transform.GetChild(0);
         _uiController = FindObjectOfType<UIController>();
         _powerUpContainer = FindObjectOfType<PowerUpContainer>();
     }
